@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    // Enum containing gender options.
+    public enum Gender
+    {
+        // Unknown gender.
+        Unknown,
+        // Male gender.
+        Male,
+        // Female gender.
+        Female
+    }
+}

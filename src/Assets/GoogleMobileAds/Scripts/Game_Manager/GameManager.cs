@@ -159,7 +159,7 @@ public class GameManager : MonoBehaviour {
 
 					TrainGenerated = false;
 				}
-			}else if(LevelManager[CurrentLevel].LevelTime <= 0.5f && passedCars < LevelManager[CurrentLevel].TotalVehicles){
+			}else if(LevelManager[CurrentLevel].LevelTime <= 0.5f && passedCars < LevelManager[CurrentLevel].TotalVehicles && !GameOver){
 				Lose();
 			}
 		}else{

@@ -1,0 +1,75 @@
+// The host's part each frame: the trigger messages that Unity's physics would send, for the game's few shapes.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Physics {
+	static HashSet<(GameObject, GameObject)> touching = new HashSet<(GameObject, GameObject)>();
+
+	// One frame: the engine's step, then the triggers that begin or end.
+	public static void Frame (float seconds) {
+		Engine.Step(seconds);
+		HashSet<(GameObject, GameObject)> now = new HashSet<(GameObject, GameObject)>();
+		TrafficVehicle[] vehicles = Object.FindObjectsOfType<TrafficVehicle>();
+		TrainSpeed[] trains = Object.FindObjectsOfType<TrainSpeed>();
+		foreach(TrafficVehicle vehicle in vehicles){
+			GameObject v = vehicle.gameObject;
+			float s = Distance(vehicle.transform);
+			foreach(BarriarControl barrier in Object.FindObjectsOfType<BarriarControl>()){
+				if(barrier.CurrentStatus != BarriarControl.Status.Open && s > 8f && s <= 12f){
+					now.Add((v, barrier.Rotator.FindChild("Shaft").gameObject));
+				}
+				if(s >= 4f && s <= 13f){
+					now.Add((v, barrier.gameObject));
+				}
+			}
+			if(s <= -8f){
+				now.Add((v, GameObject.Find("Pass")));
+			}
+			foreach(TrafficVehicle ahead in vehicles){
+				float gap = s - Distance(ahead.transform);
+				if(ahead.transform.eulerAngles.y == vehicle.transform.eulerAngles.y && gap > 0f && gap < 6f){
+					now.Add((v, ahead.transform.FindChild("BackTrigger").gameObject));
+				}
+			}
+			foreach(TrainSpeed train in trains){
+				if(OnTrain(train, vehicle.transform)){
+					now.Add((v, train.gameObject));
+				}
+			}
+		}
+		foreach(TrainController controller in Object.FindObjectsOfType<TrainController>()){
+			foreach(GameObject indicator in controller.indicator){
+				foreach(TrainSpeed train in trains){
+					if(OnTrain(train, indicator.transform)){
+						now.Add((train.gameObject, indicator));
+					}
+				}
+			}
+		}
+		foreach((GameObject, GameObject) pair in now){
+			if(!touching.Contains(pair)) Send("OnTriggerEnter", pair);
+		}
+		foreach((GameObject, GameObject) pair in touching){
+			if(!now.Contains(pair)) Send("OnTriggerExit", pair);
+		}
+		touching = now;
+	}
+
+	// How far a vehicle is before the crossing's middle along its lane; below 0 once past it.
+	public static float Distance (Transform vehicle) {
+		return (Scenes.Crossing - vehicle.position.z) * (vehicle.eulerAngles.y > 100f ? -1f : 1f);
+	}
+
+	// A train is 20 long and its track 3 wide.
+	static bool OnTrain (TrainSpeed train, Transform other) {
+		Vector3 d = other.position - train.transform.position;
+		return d.x > -10f && d.x < 10f && d.z > -1.5f && d.z < 1.5f;
+	}
+
+	static void Send (string message, (GameObject a, GameObject b) pair) {
+		if(pair.a.activeInHierarchy && pair.b.activeInHierarchy){
+			pair.a.SendMessage(message, pair.b.GetComponent<Collider>());
+			pair.b.SendMessage(message, pair.a.GetComponent<Collider>());
+		}
+	}
+}

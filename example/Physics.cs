@@ -1,14 +1,15 @@
 // The host's part each frame: the trigger messages that Unity's physics would send, for the game's few shapes.
 using System.Collections.Generic;
 using UnityEngine;
+using Pair = (UnityEngine.GameObject, UnityEngine.GameObject);
 
 public static class Physics {
-	static HashSet<(GameObject, GameObject)> touching = new HashSet<(GameObject, GameObject)>();
+	static HashSet<Pair> touching = new HashSet<Pair>();
 
 	// One frame: the engine's step, then the triggers that begin or end.
 	public static void Frame (float seconds) {
 		Engine.Step(seconds);
-		HashSet<(GameObject, GameObject)> now = new HashSet<(GameObject, GameObject)>();
+		HashSet<Pair> now = new HashSet<Pair>();
 		TrafficVehicle[] vehicles = Object.FindObjectsOfType<TrafficVehicle>();
 		TrainSpeed[] trains = Object.FindObjectsOfType<TrainSpeed>();
 		foreach(TrafficVehicle vehicle in vehicles){
@@ -37,19 +38,17 @@ public static class Physics {
 				}
 			}
 		}
-		foreach(TrainController controller in Object.FindObjectsOfType<TrainController>()){
-			foreach(GameObject indicator in controller.indicator){
-				foreach(TrainSpeed train in trains){
-					if(OnTrain(train, indicator.transform)){
-						now.Add((train.gameObject, indicator));
-					}
+		foreach(Indicator indicator in Object.FindObjectsOfType<Indicator>()){
+			foreach(TrainSpeed train in trains){
+				if(OnTrain(train, indicator.transform)){
+					now.Add((train.gameObject, indicator.gameObject));
 				}
 			}
 		}
-		foreach((GameObject, GameObject) pair in now){
+		foreach(Pair pair in now){
 			if(!touching.Contains(pair)) Send("OnTriggerEnter", pair);
 		}
-		foreach((GameObject, GameObject) pair in touching){
+		foreach(Pair pair in touching){
 			if(!now.Contains(pair)) Send("OnTriggerExit", pair);
 		}
 		touching = now;

@@ -10,19 +10,18 @@ public static class Program {
 		Scenes.Start();
 		Physics.Frame(Frame);
 		GameObject.Find("MainMenu").GetComponent<MainMenu>().ChangeMode(1);
-		Console.WriteLine("Menu: Challenge");
 		Scenes.LevelPanel.SetActive(true);
 		EventSystem.current.currentSelectedGameObject = GameObject.Find("1");
 		Scenes.LevelPanel.GetComponent<LevelSelection>().SelectLevel();
-		Console.WriteLine("Scene: " + Application.loadedLevelName);
+		Console.WriteLine("Menu: Challenge, level 1, scene: " + Application.loadedLevelName);
 
 		GameManager manager = GameObject.Find("GameManager").GetComponent<GameManager>();
 		BarriarControl barrier = GameObject.Find("Barrier").GetComponent<BarriarControl>();
-		for(int frame = 0; !manager.isGameOver(); frame++){
+		for(int frame = 0; !manager.isGameOver() && frame < 4000; frame++){
 			Play(barrier);
 			Physics.Frame(Frame);
 			if(frame % 20 == 0){
-				Console.WriteLine("TIME " + manager.timeTextS.text + "  " + manager.vehiclesText.text + "  " + manager.levelText.text + "  barrier " + barrier.CurrentStatus);
+				Console.WriteLine("TIME " + manager.timeTextS.text + "  " + manager.vehiclesText.text + "  " + manager.levelText.text);
 			}
 		}
 		Console.WriteLine(manager.CompleteObject.activeSelf ? "LEVEL COMPLETE: " + manager.vehiclesText.text : "LEVEL FAILED");

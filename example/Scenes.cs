@@ -31,8 +31,7 @@ public static class Scenes {
 
 	static void Menu () {
 		new GameObject("MainMenu").AddComponent<MainMenu>();
-		LevelPanel = new GameObject("LevelSelection");
-		LevelPanel.SetActive(false);
+		LevelPanel = Panel("LevelSelection");
 		LevelSelection selection = LevelPanel.AddComponent<LevelSelection>();
 		selection.Lock = new Sprite{name = "Lock"};
 		selection.Level = new Sprite{name = "Level"};
@@ -68,26 +67,23 @@ public static class Scenes {
 		manager.timeTextS = new GameObject("Time").AddComponent<Text>();
 		manager.levelText = new GameObject("Level").AddComponent<Text>();
 		manager.vehiclesText = new GameObject("Vehicles").AddComponent<Text>();
-		manager.FailedObject = Make("Failed", null, 0f, 0f);
-		manager.CompleteObject = Make("Complete", null, 0f, 0f);
-		manager.PauseObject = Make("Pause", null, 0f, 0f);
-		manager.FailedObject.SetActive(false);
-		manager.CompleteObject.SetActive(false);
-		manager.PauseObject.SetActive(false);
+		manager.FailedObject = Panel("Failed");
+		manager.CompleteObject = Panel("Complete");
+		manager.PauseObject = Panel("Pause");
 
 		manager.trafficController = new GameObject("TrafficController").AddComponent<TrafficController>();
 		manager.trafficController.SpawnPosition = new Transform[]{Make("Lane0", null, -2f, -15f).transform, Make("Lane1", null, 2f, 85f, 180f).transform};
 
-		manager.trainController = new GameObject("TrainController").AddComponent<TrainController>();
-		manager.trainController.indicator = new GameObject[2];
-		manager.trainController.TrainSpawnPosition = new Transform[2];
+		TrainController trains = manager.trainController = new GameObject("TrainController").AddComponent<TrainController>();
+		trains.indicator = new GameObject[2];
+		trains.TrainSpawnPosition = new Transform[2];
 		for(int i = 0; i < 2; i++){
 			float z = Crossing - 3f + 6f * i;
 			GameObject indicator = Make("Indicator" + i, null, 0f, z);
 			indicator.AddComponent<Indicator>();
 			Make("Light", indicator.transform, 0f, z).SetActive(false);
-			manager.trainController.indicator[i] = indicator;
-			manager.trainController.TrainSpawnPosition[i] = Make("Track" + i, null, i == 0 ? 150f : -150f, z, 180f * i).transform;
+			trains.indicator[i] = indicator;
+			trains.TrainSpawnPosition[i] = Make("Track" + i, null, i == 0 ? 150f : -150f, z, 180f * i).transform;
 		}
 
 		BarriarControl barrier = Make("Barrier", null, 0f, Crossing).AddComponent<BarriarControl>();
@@ -102,6 +98,12 @@ public static class Scenes {
 		vehicle.AddComponent<TrafficVehicle>().Wheels = new Transform[0];
 		Make("BackTrigger", vehicle.transform, 0f, -3f);
 		return vehicle;
+	}
+
+	static GameObject Panel (string name) {
+		GameObject panel = new GameObject(name);
+		panel.SetActive(false);
+		return panel;
 	}
 
 	// An object at (x, 0, z), turned about y, with a collider for the triggers.

@@ -7,7 +7,7 @@ public class AdsTests {
 	[Fact]
 	public void MenuStartsTheAdsAndAWinShowsOneInterstitial () {
 		Game.Start();
-		Assert.Contains("[ad] banner YOUR_BANNER_AD_UNIT_ID 320x50 at the Bottom", Game.Screen.ToString());
+		Assert.Contains("[ad] banner YOUR_BANNER_AD_UNIT_ID at the Bottom", Game.Screen.ToString());
 		Assert.True(Admob.Interstitial.IsLoaded());
 
 		Game.Level(1, 1).Win();

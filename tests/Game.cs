@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -37,12 +36,11 @@ public static class Game {
 	}
 
 	public static int Interstitials () {
-		return Regex.Matches(Screen.ToString(), @"\[ad\] interstitial").Count;
+		return Screen.ToString().Split("[ad] interstitial").Length - 1;
 	}
 
-	public static TrafficVehicle Vehicle (float x, float z, float turn) {
+	public static TrafficVehicle Vehicle (float x, float z) {
 		GameObject prefab = Resources.LoadAll<GameObject>("Prefabs/Traffic/")[0];
-		Quaternion rotation = new Quaternion{eulerAngles = new Vector3(0f, turn, 0f)};
-		return ((GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, 0f, z), rotation)).GetComponent<TrafficVehicle>();
+		return ((GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, 0f, z), new Quaternion())).GetComponent<TrafficVehicle>();
 	}
 }

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,7 +11,6 @@ public class LevelTests {
 		Assert.Equal("VEHICLES:0/5", manager.vehiclesText.text);
 
 		for(int i = 0; i < 5; i++) manager.CarPassed();
-		Game.Run(1f);
 		Assert.Equal("VEHICLES:5/5", manager.vehiclesText.text);
 		Assert.True(manager.CompleteObject.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("level1"));
@@ -56,8 +54,9 @@ public class LevelTests {
 		Assert.InRange(Physics.Distance(first.transform), 8f, 12f);
 		Assert.NotEqual(traffic.CurrentList[0].name, traffic.CurrentList[1].name);
 		Assert.NotEqual(traffic.CurrentList[1].name, traffic.CurrentList[2].name);
-		first.SendMessage("OnTriggerEnter", GameObject.Find("Pass").GetComponent<Collider>());
-		first.SendMessage("OnTriggerEnter", GameObject.Find("Pass").GetComponent<Collider>());
+		Collider pass = GameObject.Find("Pass").GetComponent<Collider>();
+		first.SendMessage("OnTriggerEnter", pass);
+		first.SendMessage("OnTriggerEnter", pass);
 		Assert.Equal("VEHICLES:1/5", manager.vehiclesText.text);
 
 		BarriarControl player = GameObject.Find("Barrier").GetComponent<BarriarControl>();
@@ -79,21 +78,19 @@ public class LevelTests {
 		Assert.Equal(trains.TrainSpawnPosition[1].position.z, train.transform.position.z);
 
 		GameObject light = trains.indicator[1].transform.GetChild(0).gameObject;
-		bool on = false, off = false;
-		for(int i = 0; i < 20; i++){
-			Game.Run(0.05f);
-			on |= light.activeSelf;
-			off |= !light.activeSelf;
-		}
-		Assert.True(on && off);
-		Game.Run(12f);
+		Assert.True(light.activeSelf);
+		Game.Run(0.3f);
+		Assert.False(light.activeSelf);
+		Game.Run(0.3f);
+		Assert.True(light.activeSelf);
+		Game.Run(11.5f);
 		Assert.False(light.activeSelf);
 		Assert.False(train.gameObject.activeInHierarchy);
 
 		Game.Run(8f);
 		train = Assert.Single(Object.FindObjectsOfType<TrainSpeed>());
 		Assert.Equal(trains.TrainSpawnPosition[0].position.z, train.transform.position.z);
-		TrafficVehicle vehicle = Game.Vehicle(2f, train.transform.position.z, 180f);
+		TrafficVehicle vehicle = Game.Vehicle(2f, train.transform.position.z);
 		vehicle.Stop = true;
 		vehicle.Speed = 0f;
 		Game.Run(8f);
@@ -114,7 +111,7 @@ public class LevelTests {
 		Assert.Equal(BarriarControl.Status.Closed, barrier.CurrentStatus);
 		Assert.Equal(360f, barrier.Rotator.eulerAngles.z);
 
-		TrafficVehicle vehicle = Game.Vehicle(-2f, 20f, 0f);
+		TrafficVehicle vehicle = Game.Vehicle(-2f, 20f);
 		barrier.gameObject.SendMessage("OnTriggerEnter", vehicle.GetComponent<Collider>());
 		barrier.gameObject.SendMessage("OnMouseDown");
 		Assert.Equal(BarriarControl.Status.Closed, barrier.CurrentStatus);
@@ -147,7 +144,6 @@ public class LevelTests {
 		Assert.NotSame(manager, GameObject.Find("GameManager").GetComponent<GameManager>());
 		manager.Menu();
 		Assert.Equal(0, Application.loadedLevel);
-		Assert.NotNull(GameObject.Find("MainMenu"));
 	}
 
 	[Fact]

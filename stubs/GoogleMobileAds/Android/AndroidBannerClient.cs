@@ -1,5 +1,4 @@
-// A plain stand-in for the plugin's Android banner client, with no ad network behind it: a request is filled
-// at once, and the banner a phone would show is printed as one line.
+// A plain stand-in for the plugin's Android banner client, with no ad network: it prints the banner at once.
 using System;
 using GoogleMobileAds.Api;
 using GoogleMobileAds.Common;
@@ -10,7 +9,6 @@ namespace GoogleMobileAds.Android
     {
         private IAdListener listener;
         private string adUnitId;
-        private AdSize adSize;
         private AdPosition position;
 
         public AndroidBannerClient(IAdListener listener)
@@ -21,7 +19,6 @@ namespace GoogleMobileAds.Android
         public void CreateBannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
             this.adUnitId = adUnitId;
-            this.adSize = adSize;
             this.position = position;
         }
 
@@ -33,10 +30,9 @@ namespace GoogleMobileAds.Android
 
         public void ShowBannerView()
         {
-            Console.WriteLine("[ad] banner " + adUnitId + " " + adSize.Width + "x" + adSize.Height + " at the " + position);
+            Console.WriteLine("[ad] banner " + adUnitId + " at the " + position);
         }
 
-        // Nothing is on a screen here to hide or take down.
         public void HideBannerView() { }
 
         public void DestroyBannerView() { }

@@ -3,10 +3,6 @@ namespace GoogleMobileAds.Api
 {
     public class AdRequest
     {
-        private AdRequest()
-        {
-        }
-
         public class Builder
         {
             public AdRequest Build()

@@ -18,7 +18,6 @@ namespace GoogleMobileAds.Api
             client.LoadAd(request);
         }
 
-        // The game listens to none of a banner's events.
         public void FireAdLoaded() { }
 
         public void FireAdFailedToLoad(string message) { }

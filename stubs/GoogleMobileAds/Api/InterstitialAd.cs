@@ -34,13 +34,9 @@ namespace GoogleMobileAds.Api
 
         public void FireAdClosed()
         {
-            if (AdClosed != null)
-            {
-                AdClosed(this, EventArgs.Empty);
-            }
+            AdClosed?.Invoke(this, EventArgs.Empty);
         }
 
-        // The game listens to no other event.
         public void FireAdLoaded() { }
 
         public void FireAdFailedToLoad(string message) { }

@@ -12,10 +12,11 @@ public static class Physics {
 		HashSet<Pair> now = new HashSet<Pair>();
 		TrafficVehicle[] vehicles = Object.FindObjectsOfType<TrafficVehicle>();
 		TrainSpeed[] trains = Object.FindObjectsOfType<TrainSpeed>();
+		BarriarControl[] barriers = Object.FindObjectsOfType<BarriarControl>();
 		foreach(TrafficVehicle vehicle in vehicles){
 			GameObject v = vehicle.gameObject;
 			float s = Distance(vehicle.transform);
-			foreach(BarriarControl barrier in Object.FindObjectsOfType<BarriarControl>()){
+			foreach(BarriarControl barrier in barriers){
 				if(barrier.CurrentStatus != BarriarControl.Status.Open && s > 8f && s <= 12f){
 					now.Add((v, barrier.Rotator.FindChild("Shaft").gameObject));
 				}

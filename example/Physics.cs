@@ -57,7 +57,12 @@ public static class Physics {
 
 	// How far a vehicle is before the crossing's middle along its lane; below 0 once past it.
 	public static float Distance (Transform vehicle) {
-		return (Scenes.Crossing - vehicle.position.z) * (vehicle.eulerAngles.y > 100f ? -1f : 1f);
+		return (Scenes.Crossing - vehicle.position.z) * Heading(vehicle);
+	}
+
+	// -1 on the lane or track turned 180, else 1.
+	public static float Heading (Transform t) {
+		return t.eulerAngles.y > 100f ? -1f : 1f;
 	}
 
 	// A train is 20 long and its track 3 wide.

@@ -34,7 +34,7 @@ public static class Program {
 	public static void Play (BarriarControl barrier) {
 		bool coming = false;
 		foreach(TrainSpeed train in UnityEngine.Object.FindObjectsOfType<TrainSpeed>()){
-			coming |= train.transform.position.x * (train.transform.eulerAngles.y > 100f ? -1f : 1f) > -12f;
+			coming |= train.transform.position.x * Physics.Heading(train.transform) > -12f;
 		}
 		bool open = barrier.CurrentStatus == BarriarControl.Status.Open || barrier.CurrentStatus == BarriarControl.Status.Opening;
 		if(open == coming){

@@ -1,4 +1,4 @@
-// The start: plays as a simple player would, from the main menu into level 1 to its end, printing the screen.
+// The start: a simple player plays level 1 from the main menu, printing the screen.
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -1,6 +1,5 @@
-// A plain stand-in for the Unity engine, not Unity itself: the objects, components, player loop, values and
-// services (time, input, saved settings, scene loading, resources, sound, UI) that the game's scripts call,
-// and the few members a host (example/, the tests) needs to run them frame by frame.
+// A plain stand-in for the Unity engine, not Unity itself: what the game's scripts call, and what a host
+// (example/, the tests) needs to run them frame by frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -207,7 +206,7 @@ namespace UnityEngine {
 		}
 	}
 
-	// The player loop, for the host to run: Unity's frames, and a fresh start.
+	// The player loop, for the host to run.
 	public static class Engine {
 		internal class Call {
 			public MonoBehaviour owner;
@@ -344,7 +343,6 @@ namespace UnityEngine {
 		}
 	}
 
-	// Kept in memory for the run.
 	public static class PlayerPrefs {
 		static Dictionary<string, object> prefs = new Dictionary<string, object>();
 

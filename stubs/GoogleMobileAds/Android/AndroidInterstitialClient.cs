@@ -1,5 +1,5 @@
-// A plain stand-in for the plugin's Android interstitial client, with no ad network: a request is filled at
-// once; a loaded ad, when shown, is printed, opens, closes and is used up.
+// A plain stand-in for the plugin's Android interstitial client, with no ad network: requests fill at once;
+// a shown ad prints, closes and is used up.
 using System;
 using GoogleMobileAds.Api;
 using GoogleMobileAds.Common;

@@ -32,5 +32,8 @@ public class AdsTests {
 		Physics.Frame(0.05f);
 		Assert.Equal(0, Game.Interstitials());
 		Assert.True(Application.quitRequested);
+		Application.quitRequested = false;
+		Admob.ShowExitInterstitial();
+		Assert.True(Application.quitRequested);
 	}
 }

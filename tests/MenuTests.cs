@@ -33,6 +33,10 @@ public class MenuTests {
 		Assert.Equal("true", PlayerPrefs.GetString("mute"));
 		Assert.True(AudioListener.pause);
 		Assert.Equal(Color.gray, sound.color);
+		AudioListener.pause = false;
+		Application.LoadLevel(0);
+		Game.Run(0.05f);
+		Assert.True(AudioListener.pause);
 		Menu().muteToggle();
 		Assert.Equal("false", PlayerPrefs.GetString("mute"));
 		Assert.False(AudioListener.pause);

@@ -12,6 +12,7 @@ public bool mute;
 
 
 		mute = bool.Parse(PlayerPrefs.GetString("mute"));
+		AudioListener.pause = mute;
 
 		if(Time.realtimeSinceStartup < 10f){
 			NewAdmob.Admob.BannerStart("YOUR_BANNER_AD_UNIT_ID");

@@ -36,8 +36,12 @@ namespace NewAdmob {
 		}
 
 		public static void ShowExitInterstitial(){
-			quitOnClose = true;
-			Interstitial.Show();
+			if(Interstitial != null && Interstitial.IsLoaded()){
+				quitOnClose = true;
+				Interstitial.Show();
+			}else{
+				Application.Quit();
+			}
 		}
 	}
 }

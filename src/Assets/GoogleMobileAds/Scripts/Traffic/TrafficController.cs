@@ -11,9 +11,7 @@ public class TrafficController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject[] tmp = Resources.LoadAll<GameObject>("Prefabs/Traffic/");
-		Traffics = new GameObject[0];
-		Traffics = tmp;
+		Traffics = Resources.LoadAll<GameObject>("Prefabs/Traffic/");
 	}
 	
 	// Update is called once per frame
@@ -22,8 +20,7 @@ public class TrafficController : MonoBehaviour {
 	}
 
 	int GetRandom(){
-		int tmp = Random.Range(0, Traffics.Length);
-		return tmp;
+		return Random.Range(0, Traffics.Length);
 	}
 
 	public void Generate(){
@@ -42,9 +39,9 @@ public class TrafficController : MonoBehaviour {
 		//Public list MAX 4
 		if(CurrentList.Count < 4){
 			int numRan = Random.Range(0, SpawnPosition.Length);
-			GameObject tmp = Instantiate(Traffics[number], SpawnPosition[numRan].position, SpawnPosition[numRan].rotation) as GameObject;
-				tmp.SendMessage("SetInformation", gameObject);
-			CurrentList.Add(tmp);
+			GameObject vehicle = Instantiate(Traffics[number], SpawnPosition[numRan].position, SpawnPosition[numRan].rotation) as GameObject;
+				vehicle.SendMessage("SetInformation", gameObject);
+			CurrentList.Add(vehicle);
 		}
 	}
 }

@@ -16,9 +16,7 @@ public class TrainController : MonoBehaviour {
 	// Use this for initialization
 	
 	void Start () {
-		GameObject[] tmp = Resources.LoadAll<GameObject>("Prefabs/Trains/");
-		TrainPrefab = new GameObject[0];
-		TrainPrefab = tmp;
+		TrainPrefab = Resources.LoadAll<GameObject>("Prefabs/Trains/");
 	}
 
 	// Update is called once per frame
@@ -26,8 +24,7 @@ public class TrainController : MonoBehaviour {
 	}
 
 	int GetRandom(){
-		int tmp = Random.Range(0, TrainSpawnPosition.Length);
-		return tmp;
+		return Random.Range(0, TrainSpawnPosition.Length);
 	}
 
 	public void Generate(){
@@ -53,11 +50,9 @@ public class TrainController : MonoBehaviour {
 	}
 	
 	public void InitTrain(){
-	 	int NumRan = LastGenerated;
+		indicator[LastGenerated].SendMessage("StartIndicator");
 
-		indicator[NumRan].SendMessage("StartIndicator");
-
-		GameObject Train = Instantiate(TrainPrefab[Random.Range(0, TrainPrefab.Length)], TrainSpawnPosition[NumRan].position, TrainSpawnPosition[NumRan].rotation) as GameObject;
+		Instantiate(TrainPrefab[Random.Range(0, TrainPrefab.Length)], TrainSpawnPosition[LastGenerated].position, TrainSpawnPosition[LastGenerated].rotation);
 		TrainInstantiated = true;
 	}
 }

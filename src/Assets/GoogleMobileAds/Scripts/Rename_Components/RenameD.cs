@@ -24,17 +24,13 @@ public class RenameD : MonoBehaviour {
 
 	void OnEnable () {
 		if(Component == Components.Button){
-			Button[] allButtons = gameObject.GetComponentsInChildren<Button>();
-			BTNS = allButtons;	
+			BTNS = gameObject.GetComponentsInChildren<Button>();
 		}else if(Component == Components.Image){
-			Image[] allImages = gameObject.GetComponentsInChildren<Image>();
-			IMGS = allImages;
+			IMGS = gameObject.GetComponentsInChildren<Image>();
 		}else if(Component == Components.Text){
-			Text[] allTexts = gameObject.GetComponentsInChildren<Text>();
-			TXTS = allTexts;
+			TXTS = gameObject.GetComponentsInChildren<Text>();
 		}else if(Component == Components.Transform){
-			Transform[] allTransform = gameObject.GetComponentsInChildren<Transform>();
-			TRS = allTransform;
+			TRS = gameObject.GetComponentsInChildren<Transform>();
 		}
 	}
 	
@@ -49,52 +45,47 @@ public class RenameD : MonoBehaviour {
 	void Update () {
 		if(Rename && Component == Components.Button){
 			for(int i = 0; i < BTNS.Length; i++){
-				int tmp = i + 1;
 				if(IncludeRootName){
 					BTNS[i].gameObject.name = gameObject.name + ChildName + i;
 				}else{
-					BTNS[i].gameObject.name = ChildName + tmp;
+					BTNS[i].gameObject.name = ChildName + (i + 1);
 				}
 			}
 			Rename = false;
 			enabled = false;	
 		}else if(Rename && Component == Components.Image){
 			for(int i = 0; i < IMGS.Length; i++){
-				int tmp = i + 1;
 				if(IncludeRootName){
 					IMGS[i].gameObject.name = gameObject.name + ChildName + i;
 				}else{
-					IMGS[i].gameObject.name = ChildName + tmp;
+					IMGS[i].gameObject.name = ChildName + (i + 1);
 				}
 			}
 			Rename = false;
 			enabled = false;
 		}else if(Rename && Component == Components.Text && !ChangeText){
 			for(int i = 0; i < TXTS.Length; i++){
-				int tmp = i + 1;
 				if(IncludeRootName){
 					TXTS[i].gameObject.name = gameObject.name + ChildName + i;
 				}else{
-					TXTS[i].gameObject.name = ChildName + tmp;
+					TXTS[i].gameObject.name = ChildName + (i + 1);
 				}
 			}
 			Rename = false;
 			enabled = false;
 		}else if(Rename && Component == Components.Transform){
 			for(int i = 0; i < TRS.Length; i++){
-				int tmp = i + 1;
 				if(IncludeRootName){
 					TRS[i].gameObject.name = gameObject.name + ChildName + i;
 				}else{
-					TRS[i].gameObject.name = ChildName + tmp;
+					TRS[i].gameObject.name = ChildName + (i + 1);
 				}
 			}
 			Rename = false;
 			enabled = false;
 		}else if(ChangeText && Rename && Component == Components.Text){
 			for(int i = 0; i < TXTS.Length; i++){
-				int tmp = i + 1;
-				TXTS[i].text = ChildName + tmp;
+				TXTS[i].text = ChildName + (i + 1);
 			}
 			
 			Rename = false;

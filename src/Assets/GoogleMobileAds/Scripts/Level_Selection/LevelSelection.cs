@@ -68,15 +68,15 @@ public class LevelSelection : MonoBehaviour {
 	}
 
 	bool IsUnlock(int n){
-		bool sts = true;
+		bool unlocked = true;
 
 		if(Levels[n-1] == 1){
-			sts = true;
+			unlocked = true;
 		}else{
-			sts = false;
+			unlocked = false;
 		}
 
-		return sts;
+		return unlocked;
 	}
 
 	public void SelectLevel(){

@@ -7,7 +7,7 @@ public class TrafficVehicle : MonoBehaviour {
 	public bool Stop;
 	TrafficController trafficController;
 
-	bool IsSelected, firstLine;
+	bool IsCounted, firstLine;
 
 	GameManager gameManager;
 	
@@ -60,8 +60,8 @@ public class TrafficVehicle : MonoBehaviour {
 			Stop = true;
 		}
 
-		if(col.gameObject.name == "Pass" && !IsSelected){
-			IsSelected = true;
+		if(col.gameObject.name == "Pass" && !IsCounted){
+			IsCounted = true;
 			gameManager.CarPassed();
 		}
 
